@@ -190,7 +190,7 @@ public static class scenes
 		set(gc, "lightTreePref", tree);
 		set(gc, "lighterPref", lamp);
 		set(gc, "ground", make("ground").transform);
-		GameObject btnEnd = inactive(button("btnEnd", ui, () => { }, "next"));
+		GameObject btnEnd = inactive(button("btnEnd", ui, gc.btnEndClick, "next"));
 		btnEnd.transform.GetChild(0).gameObject.SetActive(!tutorial);
 		set(gc, "btnEnd", btnEnd);
 		GameObject squad = make("completeSquad", ui);

@@ -206,6 +206,19 @@ public class gameControll : MonoBehaviour {
 		
 	}
 
+	public void btnEndClick(){
+		if(isTutorial){
+			// After the last map the tutorial ends in level select.
+			if(tutoControll.tutMap == 2){
+				tutoControll.tutMap = 0;
+				loadingScenes.instance.loadingScene(1);
+				return;
+			}
+			tutoControll.tutMap++;
+		}else this_level++;
+		loadingScenes.instance.loadingScene(-1);
+	}
+
 
 	public void buttonLighterClick(int num){
 		if(pauseGame||endGame|| !selectedLighter) return;

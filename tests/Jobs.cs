@@ -68,7 +68,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void a_level_is_played_from_the_start_lamp_to_the_tree_and_saved()
+	public void a_level_is_played_from_the_start_lamp_to_the_tree_saved_and_followed_by_the_next()
 	{
 		level(0);
 		run("wait 1.1");
@@ -80,8 +80,9 @@ public class Jobs
 		Assert.False(blocker);
 		Assert.True(treeLit);
 		Assert.Equal(0, PlayerPrefs.GetInt(prefKey.level));
-		run("wait 5");
-		Assert.NotNull(find("btnEnd"));
+		run("wait 5", "press btnEnd", "wait 0.1");
+		Assert.Equal(1, gameControll.this_level);
+		Assert.Equal(lighterType.red, lampAt(-2, 0).this_type);
 	}
 
 	[Fact]
@@ -120,7 +121,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void the_tutorial_hints_lead_through_map_0()
+	public void the_tutorial_hints_lead_through_map_0_and_its_end_button_to_map_1()
 	{
 		tutoControll.tutMap = 0;
 		start(3);
@@ -131,7 +132,9 @@ public class Jobs
 		Assert.NotNull(find("hint0"));
 		run("press remove", "wait 5");
 		Assert.True(treeLit);
-		Assert.NotNull(find("btnEnd"));
+		run("press btnEnd", "wait 0.1");
+		Assert.NotNull(find("map1"));
+		Assert.NotNull(find("hint3"));
 	}
 
 	[Fact]

@@ -107,9 +107,6 @@ public class lightTreeMap : MonoBehaviour
 
 	public string getThisValueSave()
 	{
-		// Appends to valSave instead of rebuilding it, so every save adds another "_angle_0" to
-		// this piece's entry.
-		valSave = valSave + "_" + transform.eulerAngles.y + "_" + 0;
-		return valSave;
+		return valSave + "_" + transform.eulerAngles.y + "_" + 0;
 	}
 }

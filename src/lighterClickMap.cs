@@ -116,9 +116,6 @@ public class lighterClickMap : MonoBehaviour
 	public string getThisValueSave()
 	{
 		int num = (startOne) ? 1 : 0 ;
-		// Like the tree, each call appends to valSave, so saving twice writes the angle and start
-		// flag twice.
-		valSave = valSave + "_" + transform.eulerAngles.y + "_" + num;
-		return valSave;
+		return valSave + "_" + transform.eulerAngles.y + "_" + num;
 	}
 }

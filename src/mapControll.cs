@@ -141,9 +141,8 @@ public class mapControll : MonoBehaviour
 		}
 		if (num == 6 && obChoose)
 		{
-			// Only listLighter is cleaned, so a deleted tree is still kept in listLightTree and
-			// saved.
 			listLighter.Remove(obChoose);
+			listLightTree.Remove(obChoose);
 			Destroy(obChoose);
 		}
 		if (num == 7)

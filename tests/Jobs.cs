@@ -143,6 +143,13 @@ public class Jobs
 		start(4);
 		run("press tree", "click 0 0", "press normal", "click 0 3", "press save");
 		Assert.Equal(new[] { "12_12_0_0_0,12_9_1_0_0," }, File.ReadAllLines(maps));
+		// Turn the lamp and save again, then delete the tree: the third save writes nothing.
+		run("axis Horizontal 90", "axis Horizontal 0", "press save", "click 0 0", "press delete", "press save");
+		string[] lines = File.ReadAllLines(maps);
+		Assert.Equal(2, lines.Length);
+		string[] lamp = lines[1].Split(',')[1].Split('_');
+		Assert.Equal(5, lamp.Length);
+		Assert.Equal(90, float.Parse(lamp[3]), 2);
 	}
 
 	[Fact]

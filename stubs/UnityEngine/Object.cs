@@ -232,7 +232,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string n) { return children.FirstOrDefault(c => c.name == n); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }

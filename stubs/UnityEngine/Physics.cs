@@ -18,7 +18,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -58,7 +57,7 @@ namespace UnityEngine
 				if (near >= 0 && near <= far && near <= maxDistance)
 				{
 					maxDistance = near;
-					hitInfo = new RaycastHit { collider = box, point = origin + dir * near, distance = near };
+					hitInfo = new RaycastHit { collider = box, point = origin + dir * near };
 					found = true;
 				}
 			}

@@ -147,6 +147,7 @@ public class Jobs
 		run("axis Horizontal 90", "axis Horizontal 0", "press save", "click 0 0", "press delete", "press save");
 		string[] lines = File.ReadAllLines(maps);
 		Assert.Equal(2, lines.Length);
+		Assert.StartsWith("12_12_0_0_0,", lines[1]);
 		string[] lamp = lines[1].Split(',')[1].Split('_');
 		Assert.Equal(5, lamp.Length);
 		Assert.Equal(90, float.Parse(lamp[3]), 2);

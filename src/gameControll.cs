@@ -88,8 +88,8 @@ public class gameControll : MonoBehaviour {
 			for (int col = 0; col < mapWidth; col++) {
 				// Tiles span 24x24 from startPos, x rising with row and z falling with col; row 3,
 				// col 5 sits at (-9, 0, 7).
-				GameObject ob = Instantiate(boxBgPref, startPos + new Vector3(row*1,0,-col*1), Quaternion.identity) as GameObject;
-				ob.transform.parent = ground.transform;;
+				GameObject ob = Instantiate(boxBgPref, startPos + new Vector3(row,0,-col), Quaternion.identity);
+				ob.transform.parent = ground;
 				ob.GetComponent<boxBgControll>().numThis = numCheck;
 				ob.GetComponent<boxBgControll>().col = row;
 				ob.GetComponent<boxBgControll>().row = col;
@@ -100,7 +100,7 @@ public class gameControll : MonoBehaviour {
 					foreach(string text in listC){
 						string[] lsString = text.Split('_');
 						if(int.Parse(lsString[0])== row &&int.Parse(lsString[1]) == col){
-							createOb(ob.transform.position, int.Parse(lsString[2]), float.Parse(lsString[3]), (int.Parse(lsString[4])));
+							createOb(ob.transform.position, int.Parse(lsString[2]), float.Parse(lsString[3]), int.Parse(lsString[4]));
 						}
 					}
 				}
@@ -129,7 +129,7 @@ public class gameControll : MonoBehaviour {
 
 	public void turnOnLight(){
 		// SingleOrDefault throws if more than one lamp is marked as the start.
-		lighter oblightClass = listLighter.SingleOrDefault(s => s.startOne == true);
+		lighter oblightClass = listLighter.SingleOrDefault(s => s.startOne);
 		if(oblightClass){
 			oblightClass.turnLight();
 			SoundControll.playOneShotEffect(3);
@@ -147,11 +147,11 @@ public class gameControll : MonoBehaviour {
 	public void createOb(Vector3 pos,int type,float angle,int start){
 		GameObject ob;
 		if(type == 0){
-			ob = Instantiate(lightTreePref,pos,Quaternion.Euler(0,angle,0)) as GameObject;
-			Destroy(ob.gameObject.GetComponent<lightTreeMap>());
+			ob = Instantiate(lightTreePref,pos,Quaternion.Euler(0,angle,0));
+			Destroy(ob.GetComponent<lightTreeMap>());
 		}
 		else{
-			ob = Instantiate(lighterPref, pos, Quaternion.Euler(0, angle, 0)) as GameObject;
+			ob = Instantiate(lighterPref, pos, Quaternion.Euler(0, angle, 0));
 			if(type == 1){
 				ob.GetComponent<lighter>().setUp(lighterType.nomal);
 			}
@@ -165,8 +165,8 @@ public class gameControll : MonoBehaviour {
 			if(type == 4) {
 				ob.GetComponent<lighter>().setUp(lighterType.green);
 			}
-			Destroy(ob.gameObject.GetComponent<lighterClickMap>());
-			ob.GetComponent<lighter>().startOne = (start==1)? true : false;
+			Destroy(ob.GetComponent<lighterClickMap>());
+			ob.GetComponent<lighter>().startOne = start==1;
 		}
 	}
 

@@ -74,8 +74,8 @@ public class mapControll : MonoBehaviour
 			{
 				// i is the column moving along x and j the row moving toward -z from (-12, 0, 12);
 				// cell (12,12) lands at (0, 0, 0).
-				GameObject boxBg = Instantiate(boxBgPref , startPos + new Vector3(i * 1 , 0 , -j * 1), Quaternion.identity);
-				boxBg.transform.parent = ground.transform;
+				GameObject boxBg = Instantiate(boxBgPref , startPos + new Vector3(i , 0 , -j), Quaternion.identity);
+				boxBg.transform.parent = ground;
 				boxBg.GetComponent<boxBgMap>().numThis = num;
 				boxBg.GetComponent<boxBgMap>().col = i;
 				boxBg.GetComponent<boxBgMap>().row = j;
@@ -102,7 +102,7 @@ public class mapControll : MonoBehaviour
 	public void turnOnLight()
 	{
 		// SingleOrDefault throws if two lighters have startOne set, and gives null when none does.
-		GameObject ob = listLighter.SingleOrDefault(s => s.GetComponent<lighterClickMap>().startOne == true);
+		GameObject ob = listLighter.SingleOrDefault(s => s.GetComponent<lighterClickMap>().startOne);
 		if (ob)
 		{
 			ob.GetComponent<lighterClickMap>().turnLight(true);

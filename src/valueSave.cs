@@ -35,10 +35,10 @@ public class valueSave : MonoBehaviour {
 
     public void getPref() {
         // The level key marks that defaults were already written. A stored 1 means off.
-        if (PlayerPrefs.HasKey(prefKey.level) == true)
+        if (PlayerPrefs.HasKey(prefKey.level))
         {
-            musicOff = (PlayerPrefs.GetInt(prefKey.musicOff) == 1 ? true : false);
-            effectOff = (PlayerPrefs.GetInt(prefKey.soundOff) == 1 ? true : false);
+            musicOff = PlayerPrefs.GetInt(prefKey.musicOff) == 1;
+            effectOff = PlayerPrefs.GetInt(prefKey.soundOff) == 1;
             level = PlayerPrefs.GetInt(prefKey.level);
         }
         else
@@ -55,8 +55,8 @@ public class valueSave : MonoBehaviour {
         // Does nothing when no SoundControll exists.
         if (SoundControll.instance)
         {
-            int music = SoundControll.instance.musicOff == true ? 1 : 0;
-            int sound = SoundControll.instance.effectOff == true ? 1 : 0;
+            int music = SoundControll.instance.musicOff ? 1 : 0;
+            int sound = SoundControll.instance.effectOff ? 1 : 0;
             PlayerPrefs.SetInt(prefKey.musicOff, music);
             PlayerPrefs.SetInt(prefKey.soundOff, sound);
         }

@@ -58,10 +58,9 @@ public class loadingScenes : MonoBehaviour
 		loading = SceneManager.LoadSceneAsync(nextScene);
 		while (!loading.isDone){
 			
-			float loadingVal = loading.progress;
 	        // AsyncOperation.progress tops out at 0.9 while loading, so the readout usually stops
 	        // near 90% before the switch.
-	        int loadingPercent = (int)(loadingVal * 100);
+	        int loadingPercent = (int)(loading.progress * 100);
 	        loadingNum.text = loadingPercent.ToString() + "%";
 			yield return null;
 		}

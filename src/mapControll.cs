@@ -57,10 +57,7 @@ public class mapControll : MonoBehaviour
 		if (obChoose)
 		{
 			float h = Input.GetAxis("Horizontal");
-			float v = Input.GetAxis("Vertical");
-			float oldAngle = obChoose.transform.eulerAngles.y;
-			// Horizontal input rotates the chosen piece by that many degrees per frame; the
-			// vertical value and oldAngle are not used.
+			// Horizontal input rotates the chosen piece by that many degrees per frame.
 			obChoose.transform.Rotate(0 , h , 0);
 		}
 	}
@@ -159,8 +156,7 @@ public class mapControll : MonoBehaviour
 	{
 		if (boxChoose)
 		{
-			int currentLight = currentLighter;
-			if (currentLight == 0)
+			if (currentLighter == 0)
 			{
 				GameObject newLightTree = Instantiate(lightTreePref , boxChoose.transform.position , Quaternion.identity);
 				// The game scripts are removed so only the editor scripts run; their Start calls
@@ -169,10 +165,10 @@ public class mapControll : MonoBehaviour
 				obChoose = newLightTree;
 				// A saved entry starts as "col_row_kind", kind being currentLighter; for example
 				// col 3, row 8, red lighter gives "3_8_2".
-				newLightTree.GetComponent<lightTreeMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLight;
+				newLightTree.GetComponent<lightTreeMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLighter;
 				listLightTree.Add(newLightTree);
 			}
-			if (currentLight == 1)
+			if (currentLighter == 1)
 			{
 				GameObject newLighter = Instantiate(lighterPref, boxChoose.transform.position, Quaternion.identity);
 				Destroy(newLighter.GetComponent<lighter>());
@@ -180,9 +176,9 @@ public class mapControll : MonoBehaviour
 				newLighter.GetComponent<lighterClickMap>().this_type = lighterType.nomal;
 				newLighter.GetComponent<lighterClickMap>().changeMat(0);
 				listLighter.Add(newLighter);
-				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLight;
+				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLighter;
 			}
-			if (currentLight == 2)
+			if (currentLighter == 2)
 			{
 				GameObject newLighter = Instantiate(lighterPref, boxChoose.transform.position, Quaternion.identity);
 				Destroy(newLighter.GetComponent<lighter>());
@@ -190,9 +186,9 @@ public class mapControll : MonoBehaviour
 				newLighter.GetComponent<lighterClickMap>().changeMat(1);
 				listLighter.Add(newLighter);
 				obChoose = newLighter;
-				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLight;
+				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLighter;
 			}
-			if (currentLight == 3)
+			if (currentLighter == 3)
 			{
 				GameObject newLighter = Instantiate(lighterPref, boxChoose.transform.position, Quaternion.identity);
 				Destroy(newLighter.GetComponent<lighter>());
@@ -200,9 +196,9 @@ public class mapControll : MonoBehaviour
 				newLighter.GetComponent<lighterClickMap>().this_type = lighterType.yellow;
 				newLighter.GetComponent<lighterClickMap>().changeMat(2);
 				listLighter.Add(newLighter);
-				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLight;
+				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLighter;
 			}
-			if (currentLight == 4)
+			if (currentLighter == 4)
 			{
 				GameObject newLighter = Instantiate(lighterPref, boxChoose.transform.position, Quaternion.identity);
 				Destroy(newLighter.GetComponent<lighter>());
@@ -210,7 +206,7 @@ public class mapControll : MonoBehaviour
 				newLighter.GetComponent<lighterClickMap>().changeMat(3);
 				listLighter.Add(newLighter);
 				obChoose = newLighter;
-				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLight;
+				newLighter.GetComponent<lighterClickMap>().valSave = boxChoose.GetComponent<boxBgMap>().col + "_" + boxChoose.GetComponent<boxBgMap>().row + "_" + currentLighter;
 			}
 		}
 	}

@@ -82,24 +82,24 @@ public class gameControll : MonoBehaviour {
 		maxLevel = level.map_created.Length;
 		string map = level.getMap(this_level);
 		List<string> lsBox = map.Split(',').ToList<string>();
-		// Tile numbers run from 1 in row-major order, so row 1, col 0 gets 25.
+		// Tile numbers run from 1 column by column, so col 1, row 0 gets 25.
 		int numCheck = 1;
-		for (int row = 0; row < mapHigh;row++) {
-			for (int col = 0; col < mapWidth; col++) {
-				// Tiles span 24x24 from startPos, x rising with row and z falling with col; row 3,
-				// col 5 sits at (-9, 0, 7).
-				GameObject ob = Instantiate(boxBgPref, startPos + new Vector3(row,0,-col), Quaternion.identity);
+		for (int col = 0; col < mapHigh;col++) {
+			for (int row = 0; row < mapWidth; row++) {
+				// Tiles span 24x24 from startPos, x rising with col and z falling with row; col 3,
+				// row 5 sits at (-9, 0, 7).
+				GameObject ob = Instantiate(boxBgPref, startPos + new Vector3(col,0,-row), Quaternion.identity);
 				ob.transform.parent = ground;
 				ob.GetComponent<boxBgControll>().numThis = numCheck;
-				ob.GetComponent<boxBgControll>().col = row;
-				ob.GetComponent<boxBgControll>().row = col;
-				// Contains also matches longer keys, such as "11_2" for "1_2", so the exact row
-				// and col check below filters them. Entries read row_col_type_angle_start.
-				if(lsBox.Where(s => s.Contains(row +"_"+ col)).Count() > 0){
-					List<string> listC  = lsBox.Where(s => s.Contains(row +"_"+ col)).ToList<string>();
+				ob.GetComponent<boxBgControll>().col = col;
+				ob.GetComponent<boxBgControll>().row = row;
+				// Contains also matches longer keys, such as "11_2" for "1_2", so the exact col
+				// and row check below filters them. Entries read col_row_type_angle_start.
+				if(lsBox.Where(s => s.Contains(col +"_"+ row)).Count() > 0){
+					List<string> listC  = lsBox.Where(s => s.Contains(col +"_"+ row)).ToList<string>();
 					foreach(string text in listC){
 						string[] lsString = text.Split('_');
-						if(int.Parse(lsString[0])== row &&int.Parse(lsString[1]) == col){
+						if(int.Parse(lsString[0])== col &&int.Parse(lsString[1]) == row){
 							createOb(ob.transform.position, int.Parse(lsString[2]), float.Parse(lsString[3]), int.Parse(lsString[4]));
 						}
 					}

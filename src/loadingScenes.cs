@@ -22,7 +22,7 @@ public class loadingScenes : MonoBehaviour
 
 	}
 
-	public static loadingScenes getIntance()
+	public static loadingScenes getInstance()
 	{
 		return instance;
 	}
